@@ -1,0 +1,12 @@
+namespace com.Bliss.Infrastructure
+{
+    public enum Invitaion
+    {
+        /// <summary>
+        /// Starting at 1 keeps the default zero value distinct from every named state.
+        /// </summary>
+        Invited = 1,
+        Joined,
+        Rejected
+    }
+}

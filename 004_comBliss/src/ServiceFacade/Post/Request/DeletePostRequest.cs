@@ -1,0 +1,15 @@
+using com.Bliss.Infrastructure.Messaging;
+
+namespace com.Bliss.ServiceFacade.Post.Request
+{
+    public class DeletePostRequest : Request
+    {
+        int _postId;
+
+        public int PostID
+        {
+            get { return _postId; }
+            set { _postId = value; }
+        }
+    }
+}
