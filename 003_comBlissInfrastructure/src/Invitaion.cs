@@ -5,8 +5,8 @@ namespace com.Bliss.Infrastructure
         /// <summary>
         /// Starting at 1 keeps the default zero value distinct from every named state.
         /// </summary>
-        Invited = 1,
-        Joined,
+        Pending = 1,
+        Accepted,
         Rejected
     }
 }

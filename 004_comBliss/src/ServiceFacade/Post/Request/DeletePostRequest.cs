@@ -2,7 +2,7 @@ using com.Bliss.Infrastructure.Messaging;
 
 namespace com.Bliss.ServiceFacade.Post.Request
 {
-    public class DeletePostRequest : Request
+    public class DeletePostRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         int _postId;
 

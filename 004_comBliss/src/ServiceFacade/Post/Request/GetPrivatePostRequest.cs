@@ -2,7 +2,7 @@ using com.Bliss.Infrastructure.Messaging;
 
 namespace com.Bliss.ServiceFacade.Post.Request
 {
-    public class GetPrivatePostRequest : Request
+    public class GetPrivatePostRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         int _userId;
         public int UserID

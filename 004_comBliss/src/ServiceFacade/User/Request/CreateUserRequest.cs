@@ -4,7 +4,7 @@ using com.Bliss.Infrastructure.Messaging;
 namespace com.Bliss.ServiceFacade.User.Request
 {
     [DataContract]
-    public class CreateUserRequest : Request
+    public class CreateUserRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         int _companyId;
         string _email;

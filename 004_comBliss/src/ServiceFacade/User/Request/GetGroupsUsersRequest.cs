@@ -2,7 +2,7 @@ using com.Bliss.Infrastructure.Messaging;
 
 namespace com.Bliss.ServiceFacade.User.Request
 {
-    public class GetGroupsUsersRequest : Request
+    public class GetGroupsUsersRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         int _groupId;
 

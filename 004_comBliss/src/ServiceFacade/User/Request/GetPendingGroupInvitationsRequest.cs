@@ -2,7 +2,7 @@ using com.Bliss.Infrastructure.Messaging;
 
 namespace com.Bliss.ServiceFacade.User.Request
 {
-    public class GetPendingGroupInvitationsRequest : Request
+    public class GetPendingGroupInvitationsRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         int _userId;
         public int UserId

@@ -2,7 +2,7 @@ using com.Bliss.Infrastructure.Messaging;
 
 namespace com.Bliss.ServiceFacade.User.Request
 {
-    public class SearchUsersRequest : Request
+    public class SearchUsersRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         string _emailId;
         int  _groupId;

@@ -3,7 +3,7 @@ using com.Bliss.Infrastructure.Messaging;
 
 namespace com.Bliss.ServiceFacade.User.Request
 {
-    public class ValidateUserLoginRequest : Request
+    public class ValidateUserLoginRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         String _email;
         String _password;

@@ -3,7 +3,7 @@ using com.Bliss.Infrastructure.Messaging;
 
 namespace com.Bliss.ServiceFacade.User.Request
 {
-    public class ValidateUserSsoTokenRequest : Request
+    public class ValidateUserSsoTokenRequest : com.Bliss.Infrastructure.Messaging.Request
     {
         String _ssoToken;
 
