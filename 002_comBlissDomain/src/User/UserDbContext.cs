@@ -16,6 +16,7 @@ namespace com.Bliss.Domain.User
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
+            modelBuilder.Configurations.Add(new Map.UserGroupMap());
 
             modelBuilder.Entity<UserGroup>()
                .HasRequired(u => u.User)
