@@ -79,6 +79,8 @@ namespace BackEnd.Tests
             Answer(bob, message, "first answer");
             Answer(cid, message, "second answer");
             Assert.Equal(bob.ID, Replies(message).Single(p => p.Message == "second answer").ToID);
+            Answer(cid, message, "third answer");
+            Assert.Equal(bob.ID, Replies(message).Single(p => p.Message == "third answer").ToID);
         }
 
         [Fact]
@@ -113,6 +115,7 @@ namespace BackEnd.Tests
             IUser ann = Data.NewUser(company);
             IPost top = Post(ann, "top");
             Post(ann, "reply", toPostId: top.Id);
+            Post(ann, "reply to the reply", toPostId: Replies(top).Single().Id);
             Post(ann, "stays");
             Assert.False(service.DeletePost(new DeletePostRequest { PostID = top.Id }).HasErrors);
             Assert.Equal(new[] { "stays" }, Feed(company).Select(p => p.Message));

@@ -103,7 +103,8 @@ namespace com.Bliss.Domain.Post
                 }
                 else
                 {
-                    toUser = tempParentPost.FromId;
+                    // When the latest post is the sender's own, the answer goes to whom it was sent.
+                    toUser = tempParentPost.FromId == fromUserID ? tempParentPost.ToID : tempParentPost.FromId;
                 }
 
                 //Save the post
@@ -177,10 +178,15 @@ namespace com.Bliss.Domain.Post
         /// <param name="postID">The post id</param>
         public void DeletePost(int postID)
         {
-            PostDbContext context = new PostDbContext();
-            // Loads the post and its direct replies; deeper replies are not loaded, so their
-            // parent reference stays in place.
+            using PostDbContext context = new PostDbContext();
+            // Loads the post and its replies, then the replies of each reply at every depth.
             var postsToDelete = context.Posts.Where(p => p.Id == postID || p.ParentPostID == postID).ToList();
+            for (int i = 0; i < postsToDelete.Count; i++)
+            {
+                int id = postsToDelete[i].Id;
+                if (id != postID)
+                    postsToDelete.AddRange(context.Posts.Where(p => p.ParentPostID == id));
+            }
 
             // Removing the post and its replies in one SaveChanges is needed because the parent
             // key does not cascade on delete.
