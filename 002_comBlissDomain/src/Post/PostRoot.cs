@@ -79,7 +79,7 @@ namespace com.Bliss.Domain.Post
         public void SendPrivateMessage(int fromUserID, int? parentPostID, int? toUserID, string Message)
         {
             //Create a new instance of the context
-            PostDbContext _context = new PostDbContext();
+            using PostDbContext _context = new PostDbContext();
             // Uses a new local context that hides the _context field, so this write does not share
             // tracked entities with the read queries.
             Post p = new Post();
@@ -145,7 +145,7 @@ namespace com.Bliss.Domain.Post
         /// <param name="groupId">Id of the group in which the post is being made</param>
         public void Post(int fromUserID, int? parentPostID, string Message, int? groupId)
         {
-            PostDbContext _context = new PostDbContext();
+            using PostDbContext _context = new PostDbContext();
             // ToID is never set, so these posts never show up as private messages.
             Post p = new Post();
 
