@@ -14,10 +14,10 @@ namespace com.Bliss.Services
 
         public TypedResponse<IUser> GetBotUser(GetUsersRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                User user = _user.GetBotUser(request.CompanyId);
+                User user = userRoot.GetBotUser(request.CompanyId);
                 return new TypedResponse<IUser>(user);
             }
             catch (Exception ex)
@@ -28,10 +28,10 @@ namespace com.Bliss.Services
 
         public TypedCollectionResponse<IUser> GetUsers(GetUsersRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                IEnumerable<User> users = _user.GetUsers(request.CompanyId);
+                IEnumerable<User> users = userRoot.GetUsers(request.CompanyId);
                 return new TypedCollectionResponse<IUser>(users);
             }
             catch (Exception ex)
@@ -42,10 +42,10 @@ namespace com.Bliss.Services
 
         public TypedResponse<IUser> GetUser(GetUserRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                User user = _user.GetUser(request.UserID);
+                User user = userRoot.GetUser(request.UserID);
                 return new TypedResponse<IUser>(user);
             }
             catch (Exception ex)
@@ -56,10 +56,10 @@ namespace com.Bliss.Services
 
         public TypedResponse<IUser> ValidateUserLogin(ValidateUserLoginRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                User user = _user.ValidateUserLogin(request.Email, request.Password);
+                User user = userRoot.ValidateUserLogin(request.Email, request.Password);
                 return new TypedResponse<IUser>(user);
             }
             catch (Exception ex)
@@ -70,10 +70,10 @@ namespace com.Bliss.Services
 
         public TypedResponse<IUser> ValidateUserSsoToken(ValidateUserSsoTokenRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                User user = _user.ValidateUserLogin(request.SsoToken);
+                User user = userRoot.ValidateUserLogin(request.SsoToken);
                 return new TypedResponse<IUser>(user);
             }
             catch (Exception ex)
@@ -84,10 +84,10 @@ namespace com.Bliss.Services
 
         public TypedCollectionResponse<IUser> GetFriends(GetFriendsRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                IEnumerable<User> users = _user.GetFriends(request.UserID, request.CompanyId);
+                IEnumerable<User> users = userRoot.GetFriends(request.UserID, request.CompanyId);
                 return new TypedCollectionResponse<IUser>(users);
             }
             catch (Exception ex)
@@ -98,10 +98,10 @@ namespace com.Bliss.Services
 
         public TypedResponse<Boolean> IsUserInRole(IsUserInRoleRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                if (_user.IsUserInRole(request.UserId, request.RoleName))
+                if (userRoot.IsUserInRole(request.UserId, request.RoleName))
                     return new TypedResponse<Boolean>(true);
                 return new TypedResponse<Boolean>(false);
             }
@@ -119,10 +119,10 @@ namespace com.Bliss.Services
                 response.Errors = new String[] { "Oops! Group name can't be empty." };
                 return response;
             }
-            UserRoot user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                user.CreateGroup(request.UserId, request.GroupName, request.Description, request.Image);
+                userRoot.CreateGroup(request.UserId, request.GroupName, request.Description, request.Image);
                 return new Response();
             }
             catch (Exception ex)
@@ -135,53 +135,44 @@ namespace com.Bliss.Services
         
         public TypedResponse<String> CreateUser(CreateUserRequest request)
         {
-            Response _response = new Response();
-            TypedResponse<String> typedResponse;
-            
             if (request.CompanyId.Equals(0))
             {
-                typedResponse = new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Invalid Company."}};
-                return typedResponse;
+                return new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Invalid Company."}};
             }
 
             if (request.EmailId.Trim().Equals(String.Empty)) {
-                typedResponse = new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Email can't be empty."}};
-                return typedResponse;
+                return new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Email can't be empty."}};
             }
 
             if (request.Name.Trim().Equals(String.Empty))
             {
-                typedResponse = new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Name can't be empty."}};
-                return typedResponse;
+                return new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Name can't be empty."}};
             }
 
             if (request.Password.Trim().Equals(String.Empty))
             {
-                typedResponse = new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Password can't be empty."}};
-                return typedResponse;
+                return new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { "Oops! Password can't be empty."}};
             }
 
             UserRoot userRoot = new UserRoot();
             try
             {
-                String id = userRoot.CreateUser(request.CompanyId, request.EmailId, request.Password,
+                String token = userRoot.CreateUser(request.CompanyId, request.EmailId, request.Password,
                     request.Name, request.Country, request.Description, request.ImageName);
-                typedResponse = new TypedResponse<String>(id) { HasErrors = false };
-                return typedResponse;
+                return new TypedResponse<String>(token) { HasErrors = false };
             }
             catch (Exception ex)
             {
-                typedResponse = new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { ex.Message } };
-                return typedResponse;
+                return new TypedResponse<String>(null) { HasErrors = true, Errors = new String[] { ex.Message } };
             }
         }
 
         public TypedResponse<IGroup> GetGroup(GetGroupRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                Group group = _user.GetGroup(request.GroupId);
+                Group group = userRoot.GetGroup(request.GroupId);
                 return new TypedResponse<IGroup>(group);
             }
             catch (Exception ex)
@@ -192,10 +183,10 @@ namespace com.Bliss.Services
 
         public TypedCollectionResponse<IUser> GetGroupsUsers(GetGroupsUsersRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                IEnumerable<User> users = _user.GetGroupsUsers(request.GroupId);
+                IEnumerable<User> users = userRoot.GetGroupsUsers(request.GroupId);
                 return new TypedCollectionResponse<IUser>(users);
             }
             catch (Exception ex)
@@ -205,10 +196,10 @@ namespace com.Bliss.Services
         }
         public TypedCollectionResponse<IGroup> GetUserGroups(GetUserGroupsRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                IEnumerable<Group> groups = _user.GetUserGroups(request.UserId);
+                IEnumerable<Group> groups = userRoot.GetUserGroups(request.UserId);
                 return new TypedCollectionResponse<IGroup>(groups);
             }
             catch (Exception ex)
@@ -219,10 +210,10 @@ namespace com.Bliss.Services
 
         public TypedCollectionResponse<IUser> SearchUsers(SearchUsersRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                IEnumerable<User> users = _user.SearchUsers(request.EmailId, request.GroupId);
+                IEnumerable<User> users = userRoot.SearchUsers(request.EmailId, request.GroupId);
                 return new TypedCollectionResponse<IUser>(users);
             }
             catch (Exception ex)
@@ -233,11 +224,11 @@ namespace com.Bliss.Services
 
         public TypedResponse<IUserGroup> GetGroupStatus(GetGroupStatusRequest request)
         {
-            UserRoot _user = new UserRoot();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                UserGroup group = _user.GetGroupStatus(request.GroupId, request.UserId);
-                return new TypedResponse<IUserGroup>(group);
+                UserGroup userGroup = userRoot.GetGroupStatus(request.GroupId, request.UserId);
+                return new TypedResponse<IUserGroup>(userGroup);
             }
             catch (Exception ex)
             {
@@ -247,18 +238,18 @@ namespace com.Bliss.Services
 
         public Response InviteUsersToGroup(InviteUsersToGroupRequest request)
         {
-            Response _response = new Response();
-            UserRoot user = new UserRoot();
+            Response response = new Response();
+            UserRoot userRoot = new UserRoot();
             try
             {
-                user.InviteUsersToGroup(request.UserIds, request.Message, request.GroupId);
+                userRoot.InviteUsersToGroup(request.UserIds, request.Message, request.GroupId);
                 return new Response();
             }
             catch (Exception ex)
             {
-                _response.HasErrors = true;
-                _response.Errors = new String[] { ex.Message };
-                return _response;
+                response.HasErrors = true;
+                response.Errors = new String[] { ex.Message };
+                return response;
             }
         }
 
