@@ -79,9 +79,8 @@ namespace com.Bliss.Domain.Post
         public void SendPrivateMessage(int fromUserID, int? parentPostID, int? toUserID, string Message)
         {
             //Create a new instance of the context
-            using PostDbContext _context = new PostDbContext();
-            // Uses a new local context that hides the _context field, so this write does not share
-            // tracked entities with the read queries.
+            using PostDbContext context = new PostDbContext();
+            // Uses its own context, so this write does not share tracked entities with the read queries.
             Post p = new Post();
 
             //Checks if it is an answer on an existing post (parentpostid)
@@ -93,10 +92,10 @@ namespace com.Bliss.Domain.Post
                  * Because we could get a post that is a comment on another post. And if we
                  * get the comment we have to get the parentpost of that post 
                  */
-                var tempParentPost = _context.Posts.Where(o => o.ParentPostID == parentPostID || o.Id == parentPostID).OrderByDescending(o => o.SendDate).FirstOrDefault();
+                var latestPost = context.Posts.Where(o => o.ParentPostID == parentPostID || o.Id == parentPostID).OrderByDescending(o => o.SendDate).FirstOrDefault();
 
                 //Verify if we found a post
-                if (tempParentPost == null)
+                if (latestPost == null)
                 {
                     // With no match the message is addressed to its own sender.
                     toUser = fromUserID; //We didn't find it, that means that is the fromUserId that is the owner of the post
@@ -104,7 +103,7 @@ namespace com.Bliss.Domain.Post
                 else
                 {
                     // When the latest post is the sender's own, the answer goes to whom it was sent.
-                    toUser = tempParentPost.FromId == fromUserID ? tempParentPost.ToID : tempParentPost.FromId;
+                    toUser = latestPost.FromId == fromUserID ? latestPost.ToID : latestPost.FromId;
                 }
 
                 //Save the post
@@ -128,9 +127,9 @@ namespace com.Bliss.Domain.Post
             }
 
             //Saves changes
-            _context.Posts.Add(p);
+            context.Posts.Add(p);
             // A failed save throws and nothing is stored; no retry is attempted.
-            _context.SaveChanges();
+            context.SaveChanges();
 
         }
 
@@ -145,7 +144,7 @@ namespace com.Bliss.Domain.Post
         /// <param name="groupId">Id of the group in which the post is being made</param>
         public void Post(int fromUserID, int? parentPostID, string Message, int? groupId)
         {
-            using PostDbContext _context = new PostDbContext();
+            using PostDbContext context = new PostDbContext();
             // ToID is never set, so these posts never show up as private messages.
             Post p = new Post();
 
@@ -167,8 +166,8 @@ namespace com.Bliss.Domain.Post
                 p.GroupId = groupId;
             }
 
-            _context.Posts.Add(p);
-            _context.SaveChanges();
+            context.Posts.Add(p);
+            context.SaveChanges();
 
         }
 
