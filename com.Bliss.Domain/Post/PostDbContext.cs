@@ -37,12 +37,12 @@ namespace com.Bliss.Domain.Post
         {
             // Cascade is turned off on all three keys so that deleting a user or post does not
             // create multiple cascade paths; dependent posts must be removed first.
-            modelBuilder.Entity<com.Bliss.Domain.Post.Post>().HasOptional(p => p.PostedToUser).WithMany(c => c.PostsTo).HasForeignKey(p => p.ToID).WillCascadeOnDelete(false);
+            modelBuilder.Entity<Post>().HasOptional(p => p.PostedToUser).WithMany(c => c.PostsTo).HasForeignKey(p => p.ToID).WillCascadeOnDelete(false);
             // Every post needs a sender, so FromId must refer to an existing user.
-            modelBuilder.Entity<com.Bliss.Domain.Post.Post>().HasRequired(p => p.PostedByUser).WithMany(u => u.Posts).HasForeignKey(p => p.FromId).WillCascadeOnDelete(false);
+            modelBuilder.Entity<Post>().HasRequired(p => p.PostedByUser).WithMany(u => u.Posts).HasForeignKey(p => p.FromId).WillCascadeOnDelete(false);
             // The post refers to itself through ParentPostID; with cascade off, a parent that
             // still has replies cannot be deleted on its own.
-            modelBuilder.Entity<com.Bliss.Domain.Post.Post>().HasOptional(p => p.ParentPost).WithMany(c => c.PostComments).HasForeignKey(p => p.ParentPostID).WillCascadeOnDelete(false);
+            modelBuilder.Entity<Post>().HasOptional(p => p.ParentPost).WithMany(c => c.PostComments).HasForeignKey(p => p.ParentPostID).WillCascadeOnDelete(false);
 
         }
     }

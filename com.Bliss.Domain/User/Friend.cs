@@ -4,7 +4,7 @@ using com.Bliss.Infrastructure;
 
 namespace com.Bliss.Domain.User
 {
-    public class Friend : com.Bliss.Domain.User.IFriend, IMessage
+    public class Friend : IFriend, IMessage
     {
         public int Id { get; set; }
         public int MyId { get; set; }
