@@ -186,8 +186,8 @@ namespace com.Bliss.Domain.User
         public IEnumerable<User> SearchUsers(string emailId, int groupId)
         {
             var db = new UserDbContext();
-            var friends = db.Users.Where(u => u.Email == emailId);
-            return friends.AsEnumerable<User>();
+            var users = db.Users.Where(u => u.Email == emailId);
+            return users.AsEnumerable<User>();
         }
 
         public UserGroup GetGroupStatus(int groupId, int userId)

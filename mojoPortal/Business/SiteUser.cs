@@ -91,9 +91,9 @@ namespace mojoPortal.Business
             // defaults. A null argument throws here.
             if (username.Length > 0 && password.Length > 0 && pin.Length > 0)
             {
-                string sqlConn = @"SELECT e.EmployeeId,e.FirstName,e.MiddleName,e.LastName,e.Email,e.State,e.UserName,e.Token,e.Password,e.PIN,e.IsActive,e.CompanyId,c.CompanyName FROM rs_tblEmployee e inner join rs_tblCompany c on e.companyid=c.companyid where e.username=@username and e.password=@password and e.pin=@pin and e.isactive=1 and e.enablelogin=1";
+                string sql = @"SELECT e.EmployeeId,e.FirstName,e.MiddleName,e.LastName,e.Email,e.State,e.UserName,e.Token,e.Password,e.PIN,e.IsActive,e.CompanyId,c.CompanyName FROM rs_tblEmployee e inner join rs_tblCompany c on e.companyid=c.companyid where e.username=@username and e.password=@password and e.pin=@pin and e.isactive=1 and e.enablelogin=1";
                 using SqlConnection myConn = new SqlConnection(ConfigurationManager.ConnectionStrings["ReadyServiceConnectionStringMain"].ToString());
-                SqlCommand myCommand = new SqlCommand(sqlConn, myConn);
+                SqlCommand myCommand = new SqlCommand(sql, myConn);
 
                 SqlParameter param = new SqlParameter();
                 param.SqlDbType = System.Data.SqlDbType.NVarChar;
@@ -149,10 +149,10 @@ namespace mojoPortal.Business
         public string GetRSCompanyConnectionString(string PIN)
         {
             string connstr = "";
-            string sqlConn = "select e.companyid, c.connectionstring from rs_tblEmployee e inner join rs_tblcompany c on e.companyid=c.companyid where e.PIN=@pin and e.EnableLogin=1 and e.IsActive=1";
+            string sql = "select e.companyid, c.connectionstring from rs_tblEmployee e inner join rs_tblcompany c on e.companyid=c.companyid where e.PIN=@pin and e.EnableLogin=1 and e.IsActive=1";
 
             using SqlConnection myConn = new SqlConnection(ConfigurationManager.ConnectionStrings["ReadyServiceConnectionStringMain"].ToString());
-            SqlCommand myCommand = new SqlCommand(sqlConn, myConn);
+            SqlCommand myCommand = new SqlCommand(sql, myConn);
 
             SqlParameter param = new SqlParameter();
             param.SqlDbType = System.Data.SqlDbType.NVarChar;
